@@ -103,6 +103,7 @@ public static class Program
 		for (int i = 0; i < buttons.Length; i++) {
 			Solid (Make (buttons [i], 0, 1.5f - 1.5f * i)).transform.localScale = new Vector3 (3, 1, 1);
 		}
+		Solid (Make ("backdrop", 0, 0, 2)).transform.localScale = new Vector3 (20, 12, 1);
 		Make ("ad", 0, 0);
 		Make ("bg", 0, 0);
 		new GameObject ("menu").AddComponent<Menu> ();
@@ -156,12 +157,12 @@ public static class Program
 		lamp.AddComponent<UnityEngine.Light> ();
 		lamp.AddComponent<Light> ();
 
-		Make ("spherepos", -7.6f, -3.5f);
+		Make ("spherepos", -7.5967f, -3.512202f);
 		foreach (string name in new[] { "SphereRef", "Sphere" }) {
 			GameObject sphere = Body (Solid (Make (name, 50, 50, 0, 0.4f)));
 			sphere.AddComponent<Renderer> ();
 			if (name == "Sphere") {
-				sphere.transform.position = new Vector3 (-7.6f, -3.5f, 0);
+				sphere.transform.position = GameObject.Find ("spherepos").transform.position;
 				sphere.layer = 13;
 				sphere.AddComponent<ball> ();
 			}

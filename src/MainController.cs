@@ -144,8 +144,8 @@ using System.Collections;
 					Menu.isInternet=false;
 				}		
 			}
-			// A new press restarts the 2 second window, so the hint stays up 2 seconds from the
-			// latest press.
+			// A press while the hint is up leaves the stage; any press restarts the 2 second window.
+			if(showback) Application.LoadLevel("Main");
 			StopCoroutine("BackTimer");
 			showback=true;
 			StartCoroutine(BackTimer());
@@ -162,11 +162,6 @@ using System.Collections;
 				         , Screen.width-Screen.width / 5
 				         , Screen.width / 10)
 			         , "press back button again to exit");
-			// Escape is read here as well as in Update; during the frame that first shows the hint
-			// OnGUI runs after Update, so one press can show the hint and exit in the same frame.
-			if(Input.GetKeyDown(KeyCode.Escape)) {
-				Application.LoadLevel("Main");
-			}
 		}
 
 

@@ -30,6 +30,33 @@ static class Play
 		return printed.ToString ();
 	}
 
+	/// <summary>Loads the scene and runs until its scripts have started.</summary>
+	public static string Go (string scene)
+	{
+		Application.LoadLevel (scene);
+		return Run ("wait 0.05");
+	}
+
+	public static string Stage (int subLevel)
+	{
+		GamePlay.level = 0;
+		GamePlay.subLevel = subLevel;
+		return Go ("Scenel0s" + subLevel);
+	}
+
+	/// <summary>Plays the stage to its end with no shots and no ball left and the given kills
+	/// still needed.</summary>
+	public static string End (int subLevel, int killsneeded, float seconds = 1)
+	{
+		Stage (subLevel);
+		MainController.killsneeded [0, subLevel] = killsneeded;
+		MainController.life [0, subLevel] = 0;
+		UnityEngine.Object.Destroy (GameObject.Find ("Sphere"));
+		return Run ("wait " + seconds);
+	}
+
+	public static Camera Panel { get { return GameObject.Find ("reportcam").GetComponent<Camera> (); } }
+
 	/// <summary>A click on the object, seen through the given camera (the main one by default).</summary>
 	public static string Click (string name, Camera view = null)
 	{

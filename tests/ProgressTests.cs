@@ -42,3 +42,17 @@ public class ProgressTests
 		Assert.Equal (7, LevelManager.subLevelsUnlocked [0]);
 	}
 }
+
+public class LevelSelectTests
+{
+	[Fact]
+	public void OpenStagesStartAndLockedOnesDoNot ()
+	{
+		LevelManager.subLevelsUnlocked [0] = 2;
+		GamePlay.SaveLevels ();
+		Play.Go ("Main");
+		Assert.DoesNotContain ("scene:", Play.Click ("l0s2"));
+		Assert.Contains ("scene: Scenel0s1", Play.Click ("l0s1"));
+		Assert.Equal (1, GamePlay.subLevel);
+	}
+}
