@@ -200,8 +200,8 @@ public static class Program
 		Solid (Make ("splitter", -5.6f, 2.7f), true).AddComponent<Splitter> ();
 		GameObject bow = Solid (Make ("bow_and_arrow", 4.5f, 3.5f));
 		bow.AddComponent<BowandArrow> ();
-		GameObject arrow = Body (Solid (Solid (Make ("arrow", -0.2f, 0, 0, 1, bow.transform)), true));
-		arrow.transform.localScale = new Vector3 (0.8f, 0.2f, 1);
+		GameObject arrow = Body (Solid (Solid (Make ("arrow", 0.15f, 0, 0, 1, bow.transform)), true));
+		arrow.transform.localScale = new Vector3 (0.4f, 0.2f, 1);
 		arrow.AddComponent<Arrow> ();
 		Solid (Make ("concrete", 0.3f, -4.6f)).AddComponent<Concrete> ();
 		Body (Solid (Make ("movable", 5.2f, -1.2f)));
@@ -209,14 +209,14 @@ public static class Program
 		Body (Solid (Make ("cardboard", 1.7f, 0.25f))).AddComponent<coll> ();
 		Solid (Make ("forceopposite", -6.9f, 0.9f)).AddComponent<ForceOpposite> ();
 
-		GameObject hand = Make ("hand", 30, -2);
+		GameObject hand = Make ("hand", -1, -2);
 		Make ("righthand", 0, 0, 0, 1, hand.transform);
 		hand.AddComponent<RotateHand> ();
-		GameObject hand2 = Make ("hand2", 30, 2);
+		GameObject hand2 = Make ("hand2", 1, -2);
 		Make ("righthand", 0, 0, 0, 1, hand2.transform);
 		hand2.AddComponent<RotateHand2> ();
 		Body (Make ("bullet", 40, 0)).AddComponent<BulletBehaviour> ();
 		Body (Make ("bullet2", 40, 5)).AddComponent<BulletBehaviour2> ();
-		Make ("looker", 40, -5).AddComponent<NewBehaviourScript> ();
+		Make ("looker", 0, 0).AddComponent<NewBehaviourScript> ();
 	}
 }

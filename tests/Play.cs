@@ -60,7 +60,46 @@ static class Play
 	/// <summary>A click on the object, seen through the given camera (the main one by default).</summary>
 	public static string Click (string name, Camera view = null)
 	{
-		Vector3 p = (view ?? Camera.main).WorldToScreenPoint (GameObject.Find (name).transform.position);
+		return Click (GameObject.Find (name).transform.position, view);
+	}
+
+	public static string Click (Vector3 at, Camera view = null)
+	{
+		Vector3 p = (view ?? Camera.main).WorldToScreenPoint (at);
 		return Run ("click " + p.x + " " + p.y);
+	}
+
+	/// <summary>Waits until the ball at the launcher may fire, fires it at the object and lets
+	/// it fly for a while.</summary>
+	public static string Shoot (string name, float seconds = 0.5f)
+	{
+		return Run ("wait 1") + Click (name) + Run ("wait " + seconds);
+	}
+
+	/// <summary>A copy of SphereRef under the given name, moving from the point at the velocity.</summary>
+	public static GameObject Throw (string name, Vector3 at, Vector3 velocity)
+	{
+		GameObject g = (GameObject)UnityEngine.Object.Instantiate (GameObject.Find ("SphereRef"), at, Quaternion.identity);
+		g.name = name;
+		g.rigidbody.velocity = velocity;
+		return g;
+	}
+
+	/// <summary>The first object in the scene with the script.</summary>
+	public static T Find<T> () where T : Component
+	{
+		return System.Array.Find (GameObject.FindGameObjectsWithTag ("Untagged"), g => g.GetComponent<T> ()).GetComponent<T> ();
+	}
+
+	public static int Count (string name)
+	{
+		int n = 0;
+		for (GameObject g; (g = GameObject.Find (name)) != null; n++) {
+			g.name = "counted";
+		}
+		for (GameObject g; (g = GameObject.Find ("counted")) != null;) {
+			g.name = name;
+		}
+		return n;
 	}
 }

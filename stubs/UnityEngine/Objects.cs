@@ -227,7 +227,7 @@ namespace UnityEngine
 			MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return;
 			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { argument }); }
-			catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
+			catch (TargetInvocationException e) { Print(e.InnerException); }
 		}
 
 		static void Each(string message)
@@ -242,8 +242,11 @@ namespace UnityEngine
 				if (!r.body.MoveNext()) r.stopped = true;
 				else r.wake = Time.realtimeSinceStartup + (r.body.Current is WaitForSeconds w ? w.seconds : Time.deltaTime);
 			}
-			catch (Exception e) { Console.WriteLine(e); r.stopped = true; }
+			catch (Exception e) { Print(e); r.stopped = true; }
 		}
+
+		/// <summary>A script's exception, as the engine's console shows it: the message and where.</summary>
+		static void Print(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim()); }
 
 		public static void Frame()
 		{
