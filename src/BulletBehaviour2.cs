@@ -26,7 +26,7 @@ public class BulletBehaviour2 : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			myrotate = true;
-				rigidbody.AddForce(transform.up * 1000);
+				rigidbody.AddForce(transform.right * 1000);
 		}
 	}
 	private void OnCollisionEnter(Collision coll)

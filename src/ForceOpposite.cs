@@ -12,10 +12,10 @@ public class ForceOpposite : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Any body hitting this gets its rotation replaced by an all-zero quaternion.
+	/// Any body hitting this gets its rotation reset to none (the identity).
 	/// </summary>
 	private void OnCollisionEnter(Collision coll)
 	{
-		coll.gameObject.transform.rotation = new Quaternion(0,0,0,0);
+		coll.gameObject.transform.rotation = Quaternion.identity;
 	}
 }

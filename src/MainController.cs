@@ -148,7 +148,7 @@ using System.Collections;
 			if(showback) Application.LoadLevel("Main");
 			StopCoroutine("BackTimer");
 			showback=true;
-			StartCoroutine(BackTimer());
+			StartCoroutine("BackTimer");
 		}
 	}
 	private bool showback=false;
@@ -214,7 +214,7 @@ using System.Collections;
 						if (hitinfo.collider.gameObject == r_home) {
 								// Home after a win still unlocks the next stage, except after the
 								// last one, so the progress is kept.
-								if (state == 3) {
+								if (r_report_status.text != "LEVEL FAILED") {
 										if(GamePlay.subLevel !=29)
 										{
 											GamePlay.UnlockNextLevel ();

@@ -5,6 +5,7 @@ public class coll : MonoBehaviour {
 	public static int tbc1 = 0;
 	public static int tbc2;
 	public static int fc = 0;
+	static int fcFrame;
 	// Use this for initialization
 	void Start () {
 		
@@ -15,7 +16,9 @@ public class coll : MonoBehaviour {
 	/// </summary>
 	void Update()
 	{
-		fc++;
+		if(fcFrame != Time.frameCount)
+			fc++;
+		fcFrame = Time.frameCount;
 	}
 	void OnCollisionEnter(Collision coll)
 	{

@@ -142,6 +142,7 @@ public class trig2 : MonoBehaviour
 				JointLimits limits = base.transform.FindChild("head").gameObject.hingeJoint.limits;
 				limits.max = 100f;
 				base.transform.FindChild("head").gameObject.hingeJoint.limits = limits;
+				base.transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
 				base.transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 				base.transform.FindChild("head").gameObject.layer = 10;
 				base.transform.FindChild("head").gameObject.collider.isTrigger = false;
@@ -222,6 +223,7 @@ public class trig2 : MonoBehaviour
 				JointLimits limits = base.transform.FindChild("head").gameObject.hingeJoint.limits;
 				limits.max = 100f;
 				base.transform.FindChild("head").gameObject.hingeJoint.limits = limits;
+				base.transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
 				base.transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 				base.transform.FindChild("head").gameObject.layer = 10;
 				base.transform.FindChild("head").gameObject.collider.isTrigger = false;

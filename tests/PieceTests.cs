@@ -190,7 +190,7 @@ public class PieceTests
 		Play.Stage (0);
 		GameObject fired = GameObject.Find ("Sphere");
 		Play.Shoot ("forceopposite", 0.4f);
-		Assert.Equal (new Quaternion (0, 0, 0, 0), fired.transform.rotation);
+		Assert.Equal (Quaternion.identity, fired.transform.rotation);
 	}
 
 	[Fact]
@@ -255,9 +255,11 @@ public class AimTests
 		Vector3 mouse = Camera.main.ScreenToWorldPoint (new Vector3 (700, 400, 0));
 		float aim = Mathf.Atan2 (mouse.y - aimed.transform.position.y, mouse.x - aimed.transform.position.x) * 180 / Mathf.PI;
 		Assert.Equal ((aim + 360) % 360, aimed.transform.eulerAngles.z, 1);
+		Vector3 toMouse = new Vector3 (mouse.x - aimed.transform.position.x, mouse.y - aimed.transform.position.y, 0).normalized;
 		Play.Run ("click 700 400", "click 700 400");
 		Assert.Equal (4, pushed.velocity.y, 2);
 		Assert.Equal (40, aimed.velocity.magnitude, 1);
+		Assert.True (Vector3.Dot (aimed.velocity.normalized, toMouse) > 0.999f);
 		float fixedAim = aimed.transform.eulerAngles.z;
 		Play.Run ("move 100 100");
 		Assert.Equal (fixedAim, aimed.transform.eulerAngles.z);

@@ -9,6 +9,7 @@ public class StageTests
 	static string Win ()
 	{
 		LevelManager.subLevelsUnlocked [0] = 1;
+		GamePlay.SaveLevels ();
 		return Play.Stage (0) + Play.Run ("wait 1") + Play.Click ("ppl") + Play.Run ("wait 1", "click 313.6 403.2", "wait 2");
 	}
 
@@ -100,7 +101,11 @@ public class StageTests
 	[Fact]
 	public void HomeAfterAWinUnlocksTheNextStage ()
 	{
+		Win ();
+		Play.Click ("r_home", Play.Panel);
+		Assert.Equal (2, LevelManager.subLevelsUnlocked [0]);
 		LevelManager.subLevelsUnlocked [0] = 1;
+		GamePlay.SaveLevels ();
 		Play.End (0, 0);
 		Play.Click ("r_home", Play.Panel);
 		Assert.Equal (2, LevelManager.subLevelsUnlocked [0]);

@@ -171,6 +171,10 @@ namespace UnityEngine
 			Engine.routines.Add(r);
 			Engine.Advance(r);
 		}
+		public void StartCoroutine(string methodName)
+		{
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+		}
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Engine.Routine r in Engine.routines.Where(r => r.owner == this && r.method == methodName)) r.stopped = true;

@@ -77,6 +77,7 @@ namespace UnityEngine
 		public Rigidbody connectedBody;
 		public Vector3 axis, anchor;
 		public JointLimits limits;
+		public bool useLimits;
 	}
 
 	public class Collision

@@ -93,6 +93,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return 1 / 60f; } }
 		public static float realtimeSinceStartup { get { return Engine.frame / 60f; } }
+		public static int frameCount { get { return Engine.frame; } }
 	}
 
 	public static class Screen
