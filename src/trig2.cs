@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -36,7 +35,7 @@ public class trig2 : MonoBehaviour
 	{
 		// Guards against double counting; once a hit is taken, later trigger entries do nothing,
 		// since the collider stops being a trigger anyway.
-		if (!this.collided)
+		if (!collided)
 		{
 			// Matching is by exact GameObject name, so renaming these projectiles or their prefab
 			// instances stops them registering hits.
@@ -53,8 +52,8 @@ public class trig2 : MonoBehaviour
 						Camera.main.audio.PlayOneShot(SoundScript.bulletkill);
 					}
 				}
-				this.collided = true;
-				base.StartCoroutine(this.BloodParticle(coll.transform.position));
+				collided = true;
+				StartCoroutine(BloodParticle(coll.transform.position));
 				MainController.kills++;
 				MainController.enemycount[MainController.level, MainController.sublevel]--;
 				// The required-kills count is floored at zero so extra kills past the target never
@@ -75,78 +74,78 @@ public class trig2 : MonoBehaviour
 				Vector3 velocity = coll.gameObject.rigidbody.velocity;
 				// Turning the trigger into a solid collider lets the falling body land on the
 				// level instead of passing through it.
-				this.collider.isTrigger = false;
-				base.gameObject.AddComponent<Rigidbody>();
+				collider.isTrigger = false;
+				gameObject.AddComponent<Rigidbody>();
 				// Freezing Z position and X/Y rotation keeps the ragdoll moving only in the 2D
 				// play plane.
-				base.gameObject.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				gameObject.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 				if (coll.gameObject.name == "drum")
 				{
 					// Drums throw the body harder than other projectiles: 200 times the impact
 					// velocity, against 90 for the rest; a hit at (2, 0, 0) gives a force of (400,
 					// 0, 0).
-					base.gameObject.rigidbody.AddForce(velocity * 200f);
-					base.gameObject.rigidbody.AddTorque(velocity * 200f);
+					gameObject.rigidbody.AddForce(velocity * 200f);
+					gameObject.rigidbody.AddTorque(velocity * 200f);
 				}
 				else
 				{
-					base.gameObject.rigidbody.AddForce(velocity * 90f);
-					base.gameObject.rigidbody.AddTorque(velocity * 90f);
+					gameObject.rigidbody.AddForce(velocity * 90f);
+					gameObject.rigidbody.AddTorque(velocity * 90f);
 				}
 				// Layer 10 is applied to the body and every limb so they all share the same
 				// collision rules once loose.
-				base.gameObject.layer = 10;
+				gameObject.layer = 10;
 				// Each named child must exist with a collider, or FindChild returns null and the
 				// ragdoll setup stops partway with an exception.
-				base.transform.FindChild("lefthand").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("lefthand").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("lefthand").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("lefthand").gameObject.AddComponent<HingeJoint>();
 				// Every limb hinges on the parent body's Rigidbody, which is why that Rigidbody is
 				// added above before any joint is set up.
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("lefthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("lefthand").gameObject.layer = 10;
-				base.transform.FindChild("lefthand").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("righthand").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("righthand").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("righthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("righthand").gameObject.layer = 10;
-				base.transform.FindChild("righthand").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("leftleg").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("leftleg").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("leftleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("leftleg").gameObject.layer = 10;
-				base.transform.FindChild("leftleg").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("rightleg").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("rightleg").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("rightleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("rightleg").gameObject.layer = 10;
-				base.transform.FindChild("rightleg").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("head").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("head").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("lefthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("lefthand").gameObject.layer = 10;
+				transform.FindChild("lefthand").gameObject.collider.isTrigger = false;
+				transform.FindChild("righthand").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("righthand").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("righthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("righthand").gameObject.layer = 10;
+				transform.FindChild("righthand").gameObject.collider.isTrigger = false;
+				transform.FindChild("leftleg").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("leftleg").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("leftleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("leftleg").gameObject.layer = 10;
+				transform.FindChild("leftleg").gameObject.collider.isTrigger = false;
+				transform.FindChild("rightleg").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("rightleg").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("rightleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("rightleg").gameObject.layer = 10;
+				transform.FindChild("rightleg").gameObject.collider.isTrigger = false;
+				transform.FindChild("head").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("head").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
 				// JointLimits is a struct, so it is copied, changed and written back; only the
 				// head has a limit set, with its maximum at 100 degrees.
-				JointLimits limits = base.transform.FindChild("head").gameObject.hingeJoint.limits;
+				JointLimits limits = transform.FindChild("head").gameObject.hingeJoint.limits;
 				limits.max = 100f;
-				base.transform.FindChild("head").gameObject.hingeJoint.limits = limits;
-				base.transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
-				base.transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("head").gameObject.layer = 10;
-				base.transform.FindChild("head").gameObject.collider.isTrigger = false;
-				base.StartCoroutine(this.KillAlien(base.gameObject));
+				transform.FindChild("head").gameObject.hingeJoint.limits = limits;
+				transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
+				transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("head").gameObject.layer = 10;
+				transform.FindChild("head").gameObject.collider.isTrigger = false;
+				StartCoroutine(KillAlien(gameObject));
 			}
 			else if (coll.gameObject.name == "cardboard" && coll.gameObject.rigidbody.velocity.magnitude > 0.5f)
 			{
@@ -154,8 +153,8 @@ public class trig2 : MonoBehaviour
 				{
 					Camera.main.audio.PlayOneShot(SoundScript.drumsound);
 				}
-				this.collided = true;
-				base.StartCoroutine(this.BloodParticle(coll.transform.position));
+				collided = true;
+				StartCoroutine(BloodParticle(coll.transform.position));
 				MainController.kills++;
 				MainController.enemycount[MainController.level, MainController.sublevel]--;
 				if (MainController.killsneeded[MainController.level, MainController.sublevel] > 0)
@@ -167,67 +166,67 @@ public class trig2 : MonoBehaviour
 					MainController.state = 3;
 				}
 				Vector3 velocity = coll.gameObject.rigidbody.velocity;
-				this.collider.isTrigger = false;
-				base.gameObject.AddComponent<Rigidbody>();
-				base.gameObject.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				collider.isTrigger = false;
+				gameObject.AddComponent<Rigidbody>();
+				gameObject.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 				// Inside this branch the object is always named cardboard, so only the 90 times
 				// multiplier is ever used here.
 				if (coll.gameObject.name == "drum")
 				{
-					base.gameObject.rigidbody.AddForce(velocity * 200f);
-					base.gameObject.rigidbody.AddTorque(velocity * 200f);
+					gameObject.rigidbody.AddForce(velocity * 200f);
+					gameObject.rigidbody.AddTorque(velocity * 200f);
 				}
 				else
 				{
-					base.gameObject.rigidbody.AddForce(velocity * 90f);
-					base.gameObject.rigidbody.AddTorque(velocity * 90f);
+					gameObject.rigidbody.AddForce(velocity * 90f);
+					gameObject.rigidbody.AddTorque(velocity * 90f);
 				}
-				base.gameObject.layer = 10;
-				base.transform.FindChild("lefthand").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("lefthand").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("lefthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("lefthand").gameObject.layer = 10;
-				base.transform.FindChild("lefthand").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("righthand").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("righthand").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("righthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("righthand").gameObject.layer = 10;
-				base.transform.FindChild("righthand").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("leftleg").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("leftleg").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("leftleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("leftleg").gameObject.layer = 10;
-				base.transform.FindChild("leftleg").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("rightleg").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("rightleg").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				base.transform.FindChild("rightleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("rightleg").gameObject.layer = 10;
-				base.transform.FindChild("rightleg").gameObject.collider.isTrigger = false;
-				base.transform.FindChild("head").gameObject.AddComponent<Rigidbody>();
-				base.transform.FindChild("head").gameObject.AddComponent<HingeJoint>();
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().connectedBody = base.transform.rigidbody;
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
-				base.transform.FindChild("head").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
-				JointLimits limits = base.transform.FindChild("head").gameObject.hingeJoint.limits;
+				gameObject.layer = 10;
+				transform.FindChild("lefthand").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("lefthand").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("lefthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("lefthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("lefthand").gameObject.layer = 10;
+				transform.FindChild("lefthand").gameObject.collider.isTrigger = false;
+				transform.FindChild("righthand").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("righthand").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("righthand").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("righthand").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("righthand").gameObject.layer = 10;
+				transform.FindChild("righthand").gameObject.collider.isTrigger = false;
+				transform.FindChild("leftleg").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("leftleg").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("leftleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("leftleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("leftleg").gameObject.layer = 10;
+				transform.FindChild("leftleg").gameObject.collider.isTrigger = false;
+				transform.FindChild("rightleg").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("rightleg").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("rightleg").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				transform.FindChild("rightleg").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("rightleg").gameObject.layer = 10;
+				transform.FindChild("rightleg").gameObject.collider.isTrigger = false;
+				transform.FindChild("head").gameObject.AddComponent<Rigidbody>();
+				transform.FindChild("head").gameObject.AddComponent<HingeJoint>();
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().connectedBody = transform.rigidbody;
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
+				transform.FindChild("head").gameObject.GetComponent<HingeJoint>().anchor = new Vector3(0f, 0f, 0f);
+				JointLimits limits = transform.FindChild("head").gameObject.hingeJoint.limits;
 				limits.max = 100f;
-				base.transform.FindChild("head").gameObject.hingeJoint.limits = limits;
-				base.transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
-				base.transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				base.transform.FindChild("head").gameObject.layer = 10;
-				base.transform.FindChild("head").gameObject.collider.isTrigger = false;
-				base.StartCoroutine(this.KillAlien(base.gameObject));
+				transform.FindChild("head").gameObject.hingeJoint.limits = limits;
+				transform.FindChild("head").gameObject.hingeJoint.useLimits = true;
+				transform.FindChild("head").gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+				transform.FindChild("head").gameObject.layer = 10;
+				transform.FindChild("head").gameObject.collider.isTrigger = false;
+				StartCoroutine(KillAlien(gameObject));
 			}
 		}
 	}
@@ -247,7 +246,6 @@ public class trig2 : MonoBehaviour
 		{
 			if (!MainController.blood2[x].activeInHierarchy)
 			{
-				pos = new Vector3(pos.x, pos.y, pos.z);
 				MainController.blood2[x].transform.position = pos;
 				MainController.blood2[x].SetActive(true);
 				g = MainController.blood2[x];
@@ -261,7 +259,7 @@ public class trig2 : MonoBehaviour
 			g.SetActive(false);
 			// A returned effect is parked off screen below the level, at a random X from 15 to 99,
 			// before it is reused.
-			g.transform.position = new Vector3((float)UnityEngine.Random.Range(15, 100), -10f, 0f);
+			g.transform.position = new Vector3(Random.Range(15, 100), -10f, 0f);
 		}
 		yield return null;
 	}
@@ -273,7 +271,7 @@ public class trig2 : MonoBehaviour
 	private IEnumerator KillAlien(GameObject g)
 	{
 		yield return new WaitForSeconds(3f);
-		UnityEngine.Object.Destroy(g);
+		Destroy(g);
 		yield return null;
 	}
 }
