@@ -27,7 +27,7 @@ public class Exploder : MonoBehaviour {
             if(hit.gameObject.name=="ppl" && hit.GetComponent<trig>().collided==false)
 			{
 
-				if((bool)hit.GetComponent<trig>())
+				if(hit.GetComponent<trig>())
 				{
 					hit.GetComponent<trig>().Init();
 				}
