@@ -4,7 +4,7 @@ public class BulletBehaviour2 : MonoBehaviour
 {
 	Vector2 mousePos;
 	Vector3 screenPos;
-	bool myrotate = false;
+	bool fired = false;
 	Quaternion rot;
 	private void Start () 
 	{
@@ -15,7 +15,7 @@ public class BulletBehaviour2 : MonoBehaviour
 	
 		// Aims the z rotation at the mouse until the first click; after that the rotation stays
 		// fixed.
-		if(!myrotate)
+		if(!fired)
 		{
 			mousePos = Input.mousePosition;
 			// Depth is the z distance from camera to object, so the unprojected point lies in the
@@ -25,7 +25,7 @@ public class BulletBehaviour2 : MonoBehaviour
 		}
 		if(Input.GetMouseButtonDown(0))
 		{
-			myrotate = true;
+			fired = true;
 				rigidbody.AddForce(transform.right * 1000);
 		}
 	}

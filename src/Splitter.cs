@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class Splitter : MonoBehaviour
 {
-	private GameObject s;
+	private GameObject sphere;
 	private void Start()
 	{
-		s = GameObject.Find("Sphere");
+		sphere = GameObject.Find("Sphere");
 	}
 	private void Update()
 	{}

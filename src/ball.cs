@@ -8,7 +8,7 @@ public class ball : MonoBehaviour
 {
 	Vector2 mousePos;
 	Vector3 screenPos;
-	bool myrotate = false;
+	bool fired = false;
 	
 	Quaternion rot;
 	public static Vector3 savedVelocity;
@@ -59,7 +59,7 @@ public class ball : MonoBehaviour
 			shoot = false;
 		}
 
-		if(!myrotate)
+		if(!fired)
 		{
 			// Until fired, the ball sticks to the launcher and faces the mouse on the z = 0 plane.
 			transform.position = spherepos.position;
@@ -81,7 +81,7 @@ public class ball : MonoBehaviour
 					renderer.enabled = true;
 					bouncecount = 0;
 					shoot = false;
-					myrotate = true;
+					fired = true;
 					// Layers 11 (fired) and 13 (waiting) likely steer collisions through the
 					// project's layer settings.
 					gameObject.layer = 11;
@@ -114,7 +114,7 @@ public class ball : MonoBehaviour
 						renderer.enabled = true;
 						bouncecount = 0;
 						shoot = false;
-						myrotate = true;
+						fired = true;
 						gameObject.layer = 11;
 						rigidbody.AddForce(transform.forward *400); 
 						if(MainController.life[MainController.level,MainController.sublevel]>0)

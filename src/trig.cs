@@ -49,12 +49,12 @@ public class trig : MonoBehaviour {
 					MainController.state = 3;
 				// The hitter's velocity, scaled by 20, knocks the enemy over once it becomes a
 				// z-locked physics body.
-				Vector3 pos = coll.gameObject.rigidbody.velocity;
+				Vector3 velocity = coll.gameObject.rigidbody.velocity;
 				collider.isTrigger = false;
 				gameObject.AddComponent<Rigidbody>();
 				gameObject.rigidbody.constraints =  RigidbodyConstraints.FreezePositionZ |RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-				gameObject.rigidbody.AddForce(pos*20);
-				gameObject.rigidbody.AddTorque(pos*20);
+				gameObject.rigidbody.AddForce(velocity*20);
+				gameObject.rigidbody.AddTorque(velocity*20);
 				gameObject.layer = 10;
 			}
 		}
